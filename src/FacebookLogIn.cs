@@ -83,7 +83,7 @@ public class FacebookLogIn : MonoBehaviour {
 			oggettoNonloggato.SetActive (false);
 			GetComponent<AppenaAvviato> ().Awake ();
 			GetComponent<GestisciLerp>().Awake();
-			this.GetComponent<AvviaModalitaDiGioco> ().Awake ();
+			this.GetComponent<FaiPartitePartita> ().Awake ();
 
 			FB.API (Util.GetPictureURL ("me", 128, 128), HttpMethod.GET, DealWithProfilePicture);
 			FB.API ("/me?fields=id,first_name", HttpMethod.GET, DealWithUserName);
@@ -92,7 +92,7 @@ public class FacebookLogIn : MonoBehaviour {
 			oggettoLoggato.SetActive(false);
 			GetComponent<AppenaAvviato> ().Awake ();
 			GetComponent<GestisciLerp>().Awake();
-			this.GetComponent<AvviaModalitaDiGioco> ().Awake ();
+			this.GetComponent<FaiPartitePartita> ().Awake ();
 		}
 	}
 

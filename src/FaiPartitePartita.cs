@@ -7,7 +7,7 @@ public class FaiPartitePartita : MonoBehaviour {
 	private string livello = string.Empty;
 	private GameObject[] tutto;
 
-	void Awake(){
+	public void Awake(){
 		tutto = FindObjectsOfType<GameObject> ();
 	}
 

@@ -27,7 +27,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
     /// Must equal the byte length of a score update (1+1+1+4 = 7) for receipt to accept it;
     /// SendMyUpdate rewrites it on each send.
     /// </summary>
-    private int _updateMessageLength = 5;
+    private int _updateMessageLength = 7;
     public string nomeAvversario = string.Empty;
     public string idAvv = "Boh";
     public bool avversarioPronto=false;
@@ -134,8 +134,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
         _updateMessage.Add(_protocolVersion);
         _updateMessage.Add((byte)'N');
 
-        // The receiver strips only the first 2 bytes, so these 4 marker bytes stay in the decoded
-        // name.
+        // The receiver skips these 4 marker bytes after the 2-byte header.
         float zzz = 12;
 
         _updateMessage.AddRange(BitConverter.GetBytes(zzz));
@@ -427,10 +426,8 @@ public class MultiplayerController : RealTimeMultiplayerListener
 
         if (messageType == 'N')
         {
-            // Decoding as ASCII keeps the UTF-16 zero bytes and the float marker bytes in the
-            // string after the 2-byte header is removed.
-            string s = System.Text.Encoding.ASCII.GetString(data);
-            s = s.Remove(0, 2);
+            // The name is UTF-16, after the 2-byte header and the 4-byte marker.
+            string s = System.Text.Encoding.Unicode.GetString(data, 2 + sizeof(float), data.Length - 2 - sizeof(float));
 
             PlayerPrefs.SetString("NomeAvversario", s.ToString());
         }
@@ -454,12 +451,11 @@ public class MultiplayerController : RealTimeMultiplayerListener
     }
 
     /// <summary>
-    /// An invitation is handled as an immediate successful connection, without accepting it through
-    /// the plugin.
+    /// An invitation is accepted through the plugin, which connects the room.
     /// </summary>
     public void OnInvitationReceived(Invitation invitation, bool shouldAutoAccept)
     {
-        OnRoomConnected(true);
+        PlayGamesPlatform.Instance.RealTime.AcceptInvitation(invitation.InvitationId, this);
     }
 
 }

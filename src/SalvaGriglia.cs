@@ -62,6 +62,9 @@ public class SalvaGriglia : MonoBehaviour {
 				if(PlayerPrefs.GetString("Salvataggio"+g.name+"Sprite")=="SpriteMeno"){
 					g.gameObject.GetComponent<SpriteRenderer>().sprite=GetComponent<GrigliaDiGioco>().spriteMeno;
 				}
+				if(PlayerPrefs.GetString("Salvataggio"+g.name+"Sprite")=="SpriteCarro"){
+					g.gameObject.GetComponent<SpriteRenderer>().sprite=GetComponent<GrigliaDiGioco>().spriteCarro;
+				}
 				if(PlayerPrefs.GetString("Salvataggio"+g.name+"Sprite")=="SpriteQuad"){
 					g.gameObject.GetComponent<SpriteRenderer>().sprite=GetComponent<GrigliaDiGioco>().spriteQuad;
 				}
@@ -157,37 +160,7 @@ public class SalvaGriglia : MonoBehaviour {
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus){
 		if(timer<0 && GetComponent<GrigliaDiGioco>().punti<2000000000){
-			foreach(Transform g in transform){
-				PlayerPrefs.SetInt("Durata"+g.name,GetComponent<GrigliaDiGioco>().durata[System.Convert.ToInt16(g.name)]);
-				PlayerPrefs.SetString("Salvataggio"+g.name+"Tag",g.tag);
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteCol){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteCol");
-				}		
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteRiga){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteRiga");
-				}	
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteMolti){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteMolti");
-				}	
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteBase){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteBase");
-				}	
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteNuke){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteNuke");
-				}	
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteMeno){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteMeno");
-				}	
-				if(g.gameObject.GetComponent<SpriteRenderer>().sprite==GetComponent<GrigliaDiGioco>().spriteCarro){
-					PlayerPrefs.SetString("Salvataggio"+g.name+"Sprite","SpriteCarro");
-				}	
-				
-			}
-			PlayerPrefs.SetInt("SalvataggioPunti",(int)GetComponent<GrigliaDiGioco>().punti);
-			PlayerPrefs.SetInt("SalvataggioMoltiplicatore",GetComponent<GrigliaDiGioco>().moltiplicatore);
-			PlayerPrefs.SetFloat("SalvataggioTempo",GetComponent<GrigliaDiGioco>().tempo);
-			PlayerPrefs.SetInt("SalvataggioMosse",GetComponent<GrigliaDiGioco>().mosse);
-			Debug.Log("Salvato");
+			Salva();
 		}else if(GetComponent<GrigliaDiGioco>().punti>2000000000){
 			PlayerPrefs.SetString("SalvataggioPuntiStringa",GetComponent<GrigliaDiGioco>().punti.ToString());
 		}

@@ -61,7 +61,7 @@ namespace Soomla.Store.Example {
 					if (hit.collider.gameObject.name == "Acquista389" ) {
 						int prima = StoreInventory.GetItemBalance("currency_muffin");
 						try {
-							StoreInventory.BuyItem("crediti399");
+							StoreInventory.BuyItem("crediti389");
 						} catch (System.Exception e){
 							UnityEngine.Debug.Log ("SOOMLA/UNITY " + e.Message);
 						}
@@ -72,7 +72,7 @@ namespace Soomla.Store.Example {
 					if (hit.collider.gameObject.name == "Acquista589" ) {
 						int prima = StoreInventory.GetItemBalance("currency_muffin");
 						try {
-							StoreInventory.BuyItem("crediti599");
+							StoreInventory.BuyItem("crediti589");
 						} catch (System.Exception e) {
 							UnityEngine.Debug.Log ("SOOMLA/UNITY " + e.Message);
 						}
