@@ -106,7 +106,8 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true, keptOnLoad;
+        internal bool keptOnLoad;
+        public bool activeSelf { get; private set; } = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
