@@ -125,7 +125,7 @@ public class MenuTest : Scena
         movimento.diminuisci = true;
         Engine.Frames(5);
         Assert.True(frecce.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a < 0.4f);
-        Assert.Equal(Vector3.zero, frecce.transform.position);
+        Assert.Equal(new Vector3(0, 0, 0), frecce.transform.position);
 
         Engine.Frames(45);
         Assert.Equal(1, evidenzia.numeroCasella);

@@ -107,17 +107,23 @@ public class NegozioTest : Scena
         Assert.All(carte, c => Assert.Equal(c.posFinale.x, c.transform.position.x, 1));
     }
 
-    [Fact]
-    public void AltroAumentaLimiteEDurata()
+    AcquistaAltro NegozioAltro()
     {
         Telecamera();
-        var script = new GameObject("Script");
+        script = new GameObject("Script");
         Con<AudioSource>(script);
         var altro = Con<AcquistaAltro>(script);
         altro.costo = Con<TextMesh>(new GameObject("Costo"));
         altro.costo2 = Con<TextMesh>(new GameObject("Costo2"));
-        Bottone("AumentaMoltiplicatore", 0);
+        Con<DisattivaSeLimiteRaggiunto>(Bottone("AumentaMoltiplicatore", 0));
         Con<DisattivaSeLimiteRaggiunto>(Bottone("AumentaDurata", 2)).durata = true;
+        return altro;
+    }
+
+    [Fact]
+    public void AltroAumentaLimiteEDurata()
+    {
+        AcquistaAltro altro = NegozioAltro();
         PlayerPrefs.SetInt("Lingua", 1);
         PlayerPrefs.SetInt("Crediti", 100);
         Engine.Frame();
@@ -139,16 +145,9 @@ public class NegozioTest : Scena
     [Fact]
     public void AltroChiedePiuDelCostoEFermaAlLimite()
     {
-        Telecamera();
-        var script = new GameObject("Script");
-        Con<AudioSource>(script);
-        var altro = Con<AcquistaAltro>(script);
-        altro.costo = Con<TextMesh>(new GameObject("Costo"));
-        altro.costo2 = Con<TextMesh>(new GameObject("Costo2"));
-        GameObject limite = Bottone("AumentaMoltiplicatore", 0);
-        Con<DisattivaSeLimiteRaggiunto>(limite);
-        GameObject durata = Bottone("AumentaDurata", 2);
-        Con<DisattivaSeLimiteRaggiunto>(durata).durata = true;
+        NegozioAltro();
+        GameObject limite = GameObject.Find("AumentaMoltiplicatore");
+        GameObject durata = GameObject.Find("AumentaDurata");
         PlayerPrefs.SetInt("Crediti", 8);
         Engine.Frame();
         Tocca(limite);
