@@ -94,8 +94,7 @@ public class AspettoTest : Scena
         Assert.Equal(1, PlayerPrefs.GetInt("CambiatoPresi"));
         Assert.Equal(1, PlayerPrefs.GetInt("CambiatoPresiT"));
 
-        Application.LoadLevel("Personalizza");
-        Engine.Frame();
+        Carica("Personalizza");
         Scena(out SelezionaColore dopo);
         Assert.Equal(new Vector3(1.07f, 2, 0), dopo.tick1.transform.position);
         Assert.Equal(new Vector3(3.07f, 2, 0), dopo.tick1T.transform.position);
@@ -160,8 +159,7 @@ public class AspettoTest : Scena
         GameObject finestra = null;
         for (int i = 0; i < volte; i++)
         {
-            Application.LoadLevel("MenuIniziale");
-            Engine.Frame();
+            Carica("MenuIniziale");
             finestra = Finestra();
         }
         return finestra;

@@ -53,8 +53,7 @@ public class FacebookTest : Scena
         Assert.Equal(128, contenitore.immagineFB.texture.width);
         Assert.Equal("Welcome Giulia", contenitore.testo);
 
-        Application.LoadLevel("Infinito");
-        Engine.Frame();
+        Carica("Infinito");
         Assert.Same(contenitore.gameObject, GameObject.Find("Contenitore"));
         Assert.Null(GameObject.Find("Script"));
         fb.ShareWithFriends();

@@ -66,8 +66,7 @@ public class GrigliaTest : Scena
         Ripresa(0);
 
         // The pause saves only after SalvaGriglia's two-second wait, and then all that Salva saves.
-        Application.LoadLevel("Infinito");
-        Engine.Frame();
+        Carica("Infinito");
         Griglia(1);
         Engine.Frames(50, 0.02f);
         Engine.Pause(true);

@@ -95,8 +95,7 @@ public class MenuTest : Scena
         Engine.Frames(20);
         Assert.Equal("MenuIniziale", Application.loadedLevelName);
 
-        Application.LoadLevel("Tutorial");
-        Engine.Frame();
+        Carica("Tutorial");
         Telecamera();
         GameObject esci = Bottone("Esci", 0);
         Con<EsciDalTutorial>(esci);

@@ -38,8 +38,7 @@ public class OnlineTest : Scena
         Engine.Frames(30);
         Assert.Equal(-9f, finestra.transform.position.x);
 
-        Application.LoadLevel("MenuIniziale");
-        Engine.Frame();
+        Carica("MenuIniziale");
         MenuPrincipale(true);
         Assert.Equal(0, PlayerPrefs.GetInt("FallitoCollegamento"));
     }
@@ -89,8 +88,7 @@ public class OnlineTest : Scena
 
     static ScegliModalitaOnline Lobby()
     {
-        Application.LoadLevel("SceltaOnline");
-        Engine.Frame();
+        Carica("SceltaOnline");
         Telecamera();
         var script = new GameObject("Script");
         Con<AudioSource>(script);
@@ -210,8 +208,7 @@ public class OnlineTest : Scena
 
     static SeiOnlineDomanda Domanda()
     {
-        Application.LoadLevel("Online");
-        Engine.Frame();
+        Carica("Online");
         Telecamera();
         var script = new GameObject("Script");
         Con<GestisciLerp>(script);

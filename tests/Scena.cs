@@ -14,6 +14,13 @@ public abstract class Scena
         Engine.Reset();
     }
 
+    /// <summary>Ends the scene as a load does: what is not kept is gone.</summary>
+    protected static void Carica(string livello)
+    {
+        Application.LoadLevel(livello);
+        Engine.Frame();
+    }
+
     protected static Camera Telecamera()
     {
         var g = new GameObject("Main Camera") { tag = "MainCamera" };

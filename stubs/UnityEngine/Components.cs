@@ -89,7 +89,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
             BoxCollider best = null;
-            foreach (GameObject g in Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy))
+            foreach (GameObject g in Engine.Active())
                 foreach (BoxCollider box in g.components.OfType<BoxCollider>())
                 {
                     Transform t = g.transform;

@@ -34,12 +34,12 @@ namespace UnityEngine
             foreach (Transform child in g.transform) AwakeTree(child.gameObject);
         }
 
-        static List<MonoBehaviour> ActiveScripts()
-        {
-            return objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        }
+        /// <summary>The live objects active in the hierarchy; what is destroyed has left the list.</summary>
+        internal static IEnumerable<GameObject> Active() { return objects.Where(g => g.activeInHierarchy); }
 
-        static bool Runs(MonoBehaviour mb) { return mb.enabled && !mb.gameObject.destroyed && mb.gameObject.activeInHierarchy; }
+        static List<MonoBehaviour> ActiveScripts() { return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
+
+        static bool Runs(MonoBehaviour mb) { return mb.enabled && mb.gameObject.activeInHierarchy; }
 
         /// <summary>One frame: Start where due, Update on every enabled script, then what was destroyed goes.</summary>
         public static void Frame(float deltaTime = 0.02f)

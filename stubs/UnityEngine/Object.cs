@@ -53,9 +53,8 @@ namespace UnityEngine
         /// <summary>Only what is on active objects, as in Unity.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            var active = Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy);
-            if (typeof(T) == typeof(GameObject)) return active.Cast<T>().ToArray();
-            return active.SelectMany(g => g.components.OfType<T>()).ToArray();
+            if (typeof(T) == typeof(GameObject)) return Engine.Active().Cast<T>().ToArray();
+            return Engine.Active().SelectMany(g => g.components.OfType<T>()).ToArray();
         }
     }
 
@@ -151,12 +150,12 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
+            return Engine.Active().FirstOrDefault(g => g.name == name);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+            return Engine.Active().Where(g => g.tag == tag).ToArray();
         }
 
         internal GameObject CloneTree(Transform parent, string suffix)
