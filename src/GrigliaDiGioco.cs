@@ -40,4 +40,11 @@ public class GrigliaDiGioco : MonoBehaviour {
 	public Sprite spriteQuattro;
 	public Sprite spriteOtto;
 	public Sprite spriteBacchetta;
+
+	// A board that starts resumes the saved game through SalvaGriglia, when it has one.
+	void Start () {
+		if (GetComponent<SalvaGriglia>() != null) {
+			GetComponent<SalvaGriglia>().StartA();
+		}
+	}
 }

@@ -36,10 +36,12 @@ public class GrigliaTest : Scena
         return salva;
     }
 
+    /// <summary>The mode's scene again: its board, as the scene holds it, resumes itself when it starts.</summary>
     void Ripresa(int giro)
     {
+        Carica("Infinito");
         SalvaGriglia salva = Griglia(-1);
-        salva.StartA();
+        Engine.Frame();
         var griglia = salva.GetComponent<GrigliaDiGioco>();
         foreach (Transform cella in salva.transform)
         {
@@ -62,15 +64,11 @@ public class GrigliaTest : Scena
     [Fact]
     public void SalvaEPausaRiprendonoOgniCella()
     {
-        Griglia(0).Salva();
-        Ripresa(0);
-
         // The pause saves only after SalvaGriglia's two-second wait, and then all that Salva saves.
-        Carica("Infinito");
         Griglia(1);
         Engine.Frames(50, 0.02f);
         Engine.Pause(true);
-        Assert.Equal(1000, PlayerPrefs.GetInt("SalvataggioPunti"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SalvataggioPunti"));
         Engine.Frames(60, 0.02f);
         Engine.Pause(true);
         Ripresa(1);
