@@ -18,6 +18,15 @@ public class AspettoTest : Scena
         return camera;
     }
 
+    /// <summary>The camera of the next scene, once its fade is over.</summary>
+    Color SfondoDellaScenaDopo()
+    {
+        Carica("Profilo");
+        Camera camera = TelecameraConTema();
+        Engine.Frames(60);
+        return camera.backgroundColor;
+    }
+
     [Fact]
     public void TemaScuroSceltoConDissolvenza()
     {
@@ -35,6 +44,7 @@ public class AspettoTest : Scena
         Assert.True(animato.transform.position.x < -0.5f);
         Engine.Frames(20);
         Assert.Equal("MenuIniziale", Application.loadedLevelName);
+        Assert.Equal(scuro, SfondoDellaScenaDopo());
     }
 
     [Fact]
@@ -61,6 +71,7 @@ public class AspettoTest : Scena
         Tocca(cambia);
         Assert.Equal("Chiaro", PlayerPrefs.GetString("TemaAttivato"));
         Assert.Equal(Color.white, camera.backgroundColor);
+        Assert.Equal(Color.white, SfondoDellaScenaDopo());
     }
 
     [Fact]
