@@ -274,6 +274,13 @@ public class NegozioTest : Scena
             attesi += p.crediti;
             Assert.Equal(attesi, PlayerPrefs.GetInt("Crediti"));
         }
-        Assert.Equal(4, UnityAnalytics.Sent.Count(e => e.StartsWith("Transaction Crediti da")));
+
+        // The store entered again: the first visit's handler has gone with its scene.
+        Carica("MenuIniziale");
+        NegozioCrediti();
+        Tocca(GameObject.Find("Acquista089"));
+        SoomlaStore.PayPendingPurchase("crediti089");
+        Assert.Equal(10 + 100, PlayerPrefs.GetInt("Crediti"));
+        Assert.Equal(5, UnityAnalytics.Sent.Count(e => e.StartsWith("Transaction Crediti da")));
     }
 }

@@ -73,8 +73,10 @@ namespace UnityEngine
             for (int i = 0; i < count; i++) Frame(deltaTime);
         }
 
+        /// <summary>As in Unity, OnDestroy runs on the scripts that were ever awake.</summary>
         static void DestroyTree(GameObject g)
         {
+            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().Where(m => m.awoken).ToList()) mb.Call("OnDestroy");
             g.destroyed = true;
             objects.Remove(g);
             foreach (Transform child in g.transform) DestroyTree(child.gameObject);

@@ -15,6 +15,11 @@ namespace Soomla.Store.Example {
 			SoomlaStore.Initialize (new Soomla.Store.Example.MuffinRushAssets());
 		}
 
+		// The event outlives the store's scene, so the handler leaves with it.
+		void OnDestroy () {
+			StoreEvents.OnItemPurchased -= onItemPurchased;
+		}
+
 		public void onItemPurchased(PurchasableVirtualItem pvi, string payload){
 			if (pvi.ItemId == "crediti089") {
 				PlayerPrefs.SetInt("Crediti",PlayerPrefs.GetInt("Crediti")+aggiuntaDa089);
