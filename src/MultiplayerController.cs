@@ -308,9 +308,12 @@ public class MultiplayerController : RealTimeMultiplayerListener
             PlayerPrefs.SetString("PartitaOnlineMio2", "-");
             PlayerPrefs.SetString("PartitaOnlineMio3", "-");
 
-            // Assumes a lobby listener is attached when the room connects; it is cleared so later
-            // status messages do not reach a hidden lobby.
-            lobbyListener.HideLobby();
+            // The lobby, when one is listening, is hidden; the listener is cleared so later status
+            // messages do not reach a hidden lobby.
+            if (lobbyListener != null)
+            {
+                lobbyListener.HideLobby();
+            }
             lobbyListener = null;
 
             Application.LoadLevel("SchermataOnline");

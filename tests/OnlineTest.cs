@@ -76,6 +76,11 @@ public class OnlineTest : Scena
         Con<Classifiche>(new GameObject("Classifiche")).audioMini = audio.gameObject;
         GameObject classifica = Bottone("ClassificaGoogle", 0);
         GameObject obiettivi = Bottone("Obiettivi", 2);
+        PlayGamesPlatform.Instance.RefuseSignIn = true;
+        Tocca(classifica);
+        Assert.False(Social.localUser.authenticated);
+        Assert.Null(PlayGamesPlatform.Instance.LastShownUI);
+        PlayGamesPlatform.Instance.RefuseSignIn = false;
         Tocca(obiettivi);
         Assert.True(Social.localUser.authenticated);
         Assert.Null(PlayGamesPlatform.Instance.LastShownUI);
@@ -83,7 +88,7 @@ public class OnlineTest : Scena
         Assert.Equal("Leaderboard", PlayGamesPlatform.Instance.LastShownUI);
         Tocca(obiettivi);
         Assert.Equal("Achievements", PlayGamesPlatform.Instance.LastShownUI);
-        Assert.Equal(3, audio.timesPlayed);
+        Assert.Equal(4, audio.timesPlayed);
     }
 
     static ScegliModalitaOnline Lobby()
@@ -164,6 +169,13 @@ public class OnlineTest : Scena
 
         Lobby();
         Stanza.SendInvitation("invito2");
+        Engine.Frame();
+        Assert.Equal("SchermataOnline", Application.loadedLevelName);
+
+        // An invitation on the main menu, where no lobby listens.
+        Carica("MenuIniziale");
+        MenuPrincipale(false);
+        Stanza.SendInvitation("invito3");
         Engine.Frame();
         Assert.Equal("SchermataOnline", Application.loadedLevelName);
     }

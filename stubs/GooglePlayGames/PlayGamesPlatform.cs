@@ -45,8 +45,15 @@ namespace GooglePlayGames
             callback(authenticated);
         }
 
-        public void ShowLeaderboardUI() { LastShownUI = "Leaderboard"; }
-        public void ShowAchievementsUI() { LastShownUI = "Achievements"; }
+        public void ShowLeaderboardUI() { ShowUI("Leaderboard"); }
+        public void ShowAchievementsUI() { ShowUI("Achievements"); }
+
+        // As the plug-in does, a player who is not signed in gets no screen, only a line in the log.
+        void ShowUI(string screen)
+        {
+            if (authenticated) LastShownUI = screen;
+            else Debug.Log(screen + " UI needs an authenticated user");
+        }
 
         internal void ResetStandIn()
         {
