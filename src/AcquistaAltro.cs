@@ -117,8 +117,8 @@ public class AcquistaAltro : MonoBehaviour {
 			if (Physics.Raycast (ray, out hit)) {
 
 				// The purchase needs strictly more credits than the price, so a balance equal to
-				// the cost is refused.
-				if (hit.collider.gameObject.name == "AumentaMoltiplicatore" && PlayerPrefs.GetInt("Crediti") > Convert.ToSingle(costoInt)) {
+				// the cost is refused; a limit already at the cap has nothing left to sell.
+				if (hit.collider.gameObject.name == "AumentaMoltiplicatore" && PlayerPrefs.GetInt("Crediti") > Convert.ToSingle(costoInt) && PlayerPrefs.GetInt("LimiteMoltiplicatore") < 10000000) {
 
 					//suona
 					GetComponent<AudioSource>().Play();
@@ -126,8 +126,8 @@ public class AcquistaAltro : MonoBehaviour {
 					//raddoppia moltiplicatore
 					if(PlayerPrefs.GetInt("LimiteMoltiplicatore") > 10000000){
 
-						// The cap is applied before doubling, so a stored limit can still reach
-						// 20000000 after this step.
+						// Not reached, as the purchase is refused at the cap; a doubling from
+						// below can pass 10000000 until DisattivaSeLimiteRaggiunto clamps it.
 						PlayerPrefs.SetInt("LimiteMoltiplicatore",10000000);
 
 					}
@@ -139,8 +139,8 @@ public class AcquistaAltro : MonoBehaviour {
 				}
 
 				// The price read here is the value already clamped to at least 10 and converted to
-				// an integer earlier in this frame.
-				if (hit.collider.gameObject.name == "AumentaDurata" && PlayerPrefs.GetInt("Crediti") > Convert.ToSingle(costoInt2)) {
+				// an integer earlier in this frame; a duration already at 15 is not sold again.
+				if (hit.collider.gameObject.name == "AumentaDurata" && PlayerPrefs.GetInt("Crediti") > Convert.ToSingle(costoInt2) && PlayerPrefs.GetFloat("DurataMoltiplicatore") < 15) {
 					
 					//suona
 					GetComponent<AudioSource>().Play();
@@ -148,8 +148,7 @@ public class AcquistaAltro : MonoBehaviour {
 					//+0.5 durata
 					PlayerPrefs.SetFloat ("DurataMoltiplicatore", PlayerPrefs.GetFloat("DurataMoltiplicatore") + 0.5f);
 					
-					// The half-second is added first and then clamped, so a tap at 15 still
-					// charges credits while the duration stays at 15.
+					// The half-second is added first and then clamped, so 14.8 ends at 15.
 					if(PlayerPrefs.GetFloat("DurataMoltiplicatore") > 15){
 						
 						PlayerPrefs.SetFloat("DurataMoltiplicatore",15);

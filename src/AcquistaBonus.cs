@@ -426,7 +426,8 @@ public class AcquistaBonus : MonoBehaviour {
 					hit.collider.gameObject.GetComponent<EsciAlTocco>().eenabled = false;
 					
 					//ho abbastanza crediti?
-					if(PlayerPrefs.GetInt("Crediti") >= costoPacchetto){
+					// A pack already bought waits for its scene and is not charged again.
+					if(PlayerPrefs.GetInt("Crediti") >= costoPacchetto && !presoPacco){
 						//sì
 						
 						//riattiva script

@@ -38,14 +38,13 @@ public class Classifiche : MonoBehaviour {
 					Social.localUser.Authenticate(success => {
 						if (success){
 							Debug.Log("Success");
+							// Opened once the sign-in has answered.
+							Social.ShowLeaderboardUI();
 						}else{
 							Debug.Log("Unsuccess");
 						}
 					});
 				
-				// Called right after Authenticate returns, before its callback has run, so the
-				// user may not yet be signed in.
-				Social.ShowLeaderboardUI();
 			}
                     // The click sound plays whether or not the UI opened.
                     audioMini.GetComponent<AudioSource>().Play();

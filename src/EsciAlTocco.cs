@@ -51,6 +51,9 @@ public class EsciAlTocco : MonoBehaviour {
         temp.tag = "Instance";
         if (temp.GetComponent<LerpIniziale>()!=null)
         temp.GetComponent<LerpIniziale>().enabled=false;
+        // As on a tap, the clone's collider is off so later taps reach the original.
+        if (temp.GetComponent<BoxCollider>()!=null)
+        temp.GetComponent<BoxCollider>().enabled=false;
         if (temp.GetComponent<SpriteRenderer>()!=null)
             temp.GetComponent<SpriteRenderer>().color = hit.gameObject.GetComponent<SpriteRenderer>().color;
         if (temp.GetComponent<TextMesh>() != null)

@@ -19,6 +19,9 @@ public class FacebookLogIn : MonoBehaviour {
 	private Dictionary<string, string> profile;
 	private List<object> scoresList;
 	public bool caricaLista;
+	// How often a failed picture or name request was asked again: three times at most, so a
+	// lasting failure doesn't loop.
+	private int tentativiImmagine, tentativiNome;
 
 
 	void Awake(){
@@ -85,6 +88,7 @@ public class FacebookLogIn : MonoBehaviour {
 			GetComponent<GestisciLerp>().Awake();
 			this.GetComponent<FaiPartitePartita> ().Awake ();
 
+			tentativiImmagine = tentativiNome = 0;
 			FB.API (Util.GetPictureURL ("me", 128, 128), HttpMethod.GET, DealWithProfilePicture);
 			FB.API ("/me?fields=id,first_name", HttpMethod.GET, DealWithUserName);
 		} else {
@@ -99,7 +103,8 @@ public class FacebookLogIn : MonoBehaviour {
 	void DealWithProfilePicture (FBResult result){
 		if (result.Error != null) {
 			Debug.Log ("Fallito immagine");
-			FB.API (Util.GetPictureURL ("me", 128, 128), HttpMethod.GET, DealWithProfilePicture);
+			if (tentativiImmagine++ < 3)
+				FB.API (Util.GetPictureURL ("me", 128, 128), HttpMethod.GET, DealWithProfilePicture);
 			return;
 		}
 
@@ -109,7 +114,8 @@ public class FacebookLogIn : MonoBehaviour {
 	void DealWithUserName (FBResult result){
 		if (result.Error != null) {
 			Debug.Log ("Fallito nome");
-			FB.API ("/me?fields=id,first_name", HttpMethod.GET, DealWithUserName);
+			if (tentativiNome++ < 3)
+				FB.API ("/me?fields=id,first_name", HttpMethod.GET, DealWithUserName);
 			return;
 		}
 
@@ -161,6 +167,10 @@ public class FacebookLogIn : MonoBehaviour {
 	}
 
 	void ScoresCallback(FBResult result){
+		if (result.Error != null) {
+			Debug.Log ("Fallito punteggi");
+			return;
+		}
 		Debug.Log("Punteggi: "+result.Text);
 		scoresList = Util.DeserializeScores(result.Text);
 		foreach (Transform child in ScoreScrollList.transform){

@@ -146,8 +146,8 @@ public class MultiplayerController : RealTimeMultiplayerListener
         }
 
         byte[] messageToSend = _updateMessage.ToArray();
-        // send unreliable, because only the newest update is meaningful
-        PlayGamesPlatform.Instance.RealTime.SendMessageToAll(false, messageToSend);
+        // send reliable, because the name is sent only once
+        PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true, messageToSend);
     }
 
     public void SignInAndStartMPGame()

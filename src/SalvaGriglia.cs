@@ -100,11 +100,11 @@ public class SalvaGriglia : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Writes the full board only while the score is under two billion, since the score is cast to
+	/// Writes the full board only while the score is at most two billion, since the score is cast to
 	/// int when saved; above that only the score text is written.
 	/// </summary>
 	public void Salva(){
-		if(GetComponent<GrigliaDiGioco>().punti<2000000000){
+		if(GetComponent<GrigliaDiGioco>().punti<=2000000000){
 			foreach(Transform v in transform){
 				PlayerPrefs.SetString("Salvataggio"+v.name+"Tag",v.tag);
 				// Each tile is saved as tag, durata and a sprite name; the sprite name is written
@@ -159,7 +159,7 @@ public class SalvaGriglia : MonoBehaviour {
 	/// Saves when the app is paused or resumed, but only after the startup timer has run out.
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus){
-		if(timer<0 && GetComponent<GrigliaDiGioco>().punti<2000000000){
+		if(timer<0 && GetComponent<GrigliaDiGioco>().punti<=2000000000){
 			Salva();
 		}else if(GetComponent<GrigliaDiGioco>().punti>2000000000){
 			PlayerPrefs.SetString("SalvataggioPuntiStringa",GetComponent<GrigliaDiGioco>().punti.ToString());

@@ -19,7 +19,8 @@ public class ScegliTutorial : MonoBehaviour {
 
 	}
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.Escape) && !presoNN){
+		// Escape, like a tap, counts only before a choice has been made.
+		if(Input.GetKeyDown(KeyCode.Escape) && !presoS && !presoT && !presoNN){
 			presoNN=true;
 			GetComponent<AudioSource>().Play();
 			for(int i=0;i<tutto.Length;i++){

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Net;
 using System.IO;
 using System;
+using System.Threading;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 
@@ -11,6 +12,7 @@ public class SeiOnlineDomanda : MonoBehaviour
     bool connesso;
     float attesa = 0.6f;
     bool vai;
+    volatile bool risposto;
 
     // Use this for initialization
     void StartTutto()
@@ -44,7 +46,7 @@ public class SeiOnlineDomanda : MonoBehaviour
                             // Reads at most 80 chars, so the marker must appear near the start of
                             // the page; unfilled slots are appended as zero chars.
                             char[] cs = new char[80];
-                            reader.Read(cs, 0, cs.Length);
+                            reader.ReadBlock(cs, 0, cs.Length);
                             foreach(char ch in cs)
                             {
                                 html += ch;
@@ -64,17 +66,17 @@ public class SeiOnlineDomanda : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Waits 0.6 s before the blocking probe so the scene can draw first; the probe runs only
-        // once per scene.
+        // Waits 0.6 s before the probe, which runs once per scene off the main thread, so a slow
+        // network doesn't freeze the game; controllo stays up until it answers.
         attesa -= Time.deltaTime;
 
         if (attesa < 0 && vai==false)
         {
-            StartTutto();
+            ThreadPool.QueueUserWorkItem(_ => { StartTutto(); risposto = true; });
             vai = true;
         }
 
-        if (vai)
+        if (risposto)
         {
             if (Social.localUser.authenticated && connesso == true)
             {

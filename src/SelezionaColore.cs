@@ -10,16 +10,15 @@ public class SelezionaColore : MonoBehaviour
         // restored.
         if (PlayerPrefs.GetFloat("yTick1") != 0)
         {
-            // Normal-mode ticks get z = 0, while timed-mode ticks are restored with z = 0 even
-            // though they are placed at z = -1.
+            // Normal-mode ticks get z = 0, timed-mode ticks z = -1, as where they are placed.
             tick1.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick1"), PlayerPrefs.GetFloat("yTick1"));
             tick2.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick2"), PlayerPrefs.GetFloat("yTick2"));
         }
 
         if (PlayerPrefs.GetFloat("yTick1T") != 0)
         {
-            tick1T.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick1T"), PlayerPrefs.GetFloat("yTick1T"));
-            tick2T.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick2T"), PlayerPrefs.GetFloat("yTick2T"));
+            tick1T.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick1T"), PlayerPrefs.GetFloat("yTick1T"), -1);
+            tick2T.transform.position = new Vector3(PlayerPrefs.GetFloat("xTick2T"), PlayerPrefs.GetFloat("yTick2T"), -1);
         }
 
     }

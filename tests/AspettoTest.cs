@@ -108,7 +108,7 @@ public class AspettoTest : Scena
         Carica("Personalizza");
         Scena(out SelezionaColore dopo);
         Assert.Equal(new Vector3(1.07f, 2, 0), dopo.tick1.transform.position);
-        Assert.Equal(new Vector3(3.07f, 2, 0), dopo.tick1T.transform.position);
+        Assert.Equal(new Vector3(3.07f, 2, -1), dopo.tick1T.transform.position);
     }
 
     [Fact]

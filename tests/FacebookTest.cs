@@ -88,6 +88,13 @@ public class FacebookTest : Scena
         Assert.NotNull(contenitore.immagineFB);
         Assert.Equal("Benvenuto Giulia", contenitore.testo);
         Assert.Equal(0, FB.FailingCalls);
+
+        // A lasting failure is asked again three times, not for ever.
+        contenitore.immagineFB = null;
+        FB.FailingCalls = 10;
+        fb.FBlogin();
+        Assert.Null(contenitore.immagineFB);
+        Assert.Equal(2, FB.FailingCalls);
     }
 
     [Fact]

@@ -167,6 +167,22 @@ public class NegozioTest : Scena
         Assert.False(durata.activeSelf);
     }
 
+    // A tap in the shop's first frame, before the button at its cap is hidden, buys nothing.
+    [Theory]
+    [InlineData("AumentaMoltiplicatore")]
+    [InlineData("AumentaDurata")]
+    public void AltroAlLimiteNonAddebita(string bottone)
+    {
+        NegozioAltro();
+        PlayerPrefs.SetInt("LimiteMoltiplicatore", 10000000);
+        PlayerPrefs.SetFloat("DurataMoltiplicatore", 15);
+        PlayerPrefs.SetInt("Crediti", 20000);
+        Tocca(GameObject.Find(bottone));
+        Assert.Equal(20000, PlayerPrefs.GetInt("Crediti"));
+        Assert.Equal(10000000, PlayerPrefs.GetInt("LimiteMoltiplicatore"));
+        Assert.Equal(0, script.GetComponent<AudioSource>().timesPlayed);
+    }
+
     GameObject NegozioSfondi()
     {
         Telecamera();

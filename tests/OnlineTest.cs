@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.Multiplayer;
@@ -180,15 +181,18 @@ public class OnlineTest : Scena
         Assert.Equal("SchermataOnline", Application.loadedLevelName);
     }
 
-    /// <summary>A page served on 127.0.0.1 by the test, with the probe's proxy pointed at it; none when risposta is null.</summary>
+    /// <summary>A page served on 127.0.0.1 by the test, with the probe's proxy pointed at it; none when corpo is null.
+    /// A slow page answers only once rispondi is set.</summary>
     sealed class Pagina : IDisposable
     {
         readonly TcpListener ascolta = new TcpListener(IPAddress.Loopback, 0);
         readonly IWebProxy prima = WebRequest.DefaultWebProxy;
         public readonly string indirizzo;
+        public readonly TaskCompletionSource rispondi = new TaskCompletionSource();
 
-        public Pagina(int codice, string corpo)
+        public Pagina(int codice, string corpo, bool lenta = false)
         {
+            if (!lenta) rispondi.SetResult();
             ascolta.Start();
             indirizzo = "http://127.0.0.1:" + ((IPEndPoint)ascolta.LocalEndpoint).Port + "/";
             WebRequest.DefaultWebProxy = new WebProxy(indirizzo);
@@ -205,6 +209,7 @@ public class OnlineTest : Scena
                     using (TcpClient client = await ascolta.AcceptTcpClientAsync())
                     {
                         await client.GetStream().ReadAsync(new byte[4096]);
+                        await rispondi.Task;
                         await client.GetStream().WriteAsync(risposta);
                     }
                 }
@@ -218,7 +223,7 @@ public class OnlineTest : Scena
         }
     }
 
-    static SeiOnlineDomanda Domanda()
+    static SeiOnlineDomanda Domanda(Pagina lenta = null)
     {
         Carica("Online");
         Telecamera();
@@ -231,6 +236,17 @@ public class OnlineTest : Scena
         domanda.controllo = new GameObject("Controllo");
         Bottone("Collegati", 0);
         Engine.Frames(40);
+        if (lenta != null)
+        {
+            // The frames go on while the probe waits, with the check panel up.
+            Assert.True(domanda.controllo.activeSelf);
+            lenta.rispondi.SetResult();
+        }
+        for (int i = 0; i < 500 && domanda.controllo.activeSelf; i++)
+        {
+            Thread.Sleep(10);
+            Engine.Frame();
+        }
         Assert.False(domanda.controllo.activeSelf);
         return domanda;
     }
@@ -245,9 +261,9 @@ public class OnlineTest : Scena
             Assert.True(Domanda().senzaConnessione.activeSelf);
         using (var pagina = new Pagina(404, "<html itemtype=\"http://schema.org/WebPage\">"))
             Assert.Equal(string.Empty, Domanda().GetHtmlFromUri(pagina.indirizzo));
-        using (new Pagina(200, "<html itemtype=\"http://schema.org/WebPage\">"))
+        using (var lenta = new Pagina(200, "<html itemtype=\"http://schema.org/WebPage\">", true))
         {
-            SeiOnlineDomanda domanda = Domanda();
+            SeiOnlineDomanda domanda = Domanda(lenta);
             Assert.True(domanda.nonOnline.activeSelf);
             Assert.False(domanda.online.activeSelf);
             Tocca(GameObject.Find("Collegati"));
