@@ -22,7 +22,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
     /// Every message starts with this version byte, then an opcode character at index 1; the
     /// receiver reads the opcode only from index 1.
     /// </summary>
-    private byte _protocolVersion = (byte)1;
+    private byte _protocolVersion = 1;
     /// <summary>
     /// Must equal the byte length of a score update (1+1+1+4 = 7) for receipt to accept it;
     /// SendMyUpdate rewrites it on each send.
@@ -115,11 +115,11 @@ public class MultiplayerController : RealTimeMultiplayerListener
     /// </summary>
     public void MandaPronto() //Indico all'avversario che sono pronto e gli CHIEDO se e' pronto.
     {
-        float zzz = 123123;
+        float segnalePronto = 123123;
         _updateMessage.Clear();
         _updateMessage.Add(_protocolVersion);
         _updateMessage.Add((byte)'U');
-        _updateMessage.AddRange(BitConverter.GetBytes(zzz));
+        _updateMessage.AddRange(BitConverter.GetBytes(segnalePronto));
         byte[] messageToSend = _updateMessage.ToArray();
         PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true, messageToSend);
     }
@@ -129,17 +129,16 @@ public class MultiplayerController : RealTimeMultiplayerListener
     /// </summary>
     public void MandaNome()//Indico all'avversario il mio nome da visualizzare.
     {
-        string nomeD = Social.localUser.userName;
         _updateMessage.Clear();
         _updateMessage.Add(_protocolVersion);
         _updateMessage.Add((byte)'N');
 
         // The receiver skips these 4 marker bytes after the 2-byte header.
-        float zzz = 12;
+        float marcatore = 12;
 
-        _updateMessage.AddRange(BitConverter.GetBytes(zzz));
+        _updateMessage.AddRange(BitConverter.GetBytes(marcatore));
 
-        char[] charArray = nomeD.ToCharArray();
+        char[] charArray = Social.localUser.userName.ToCharArray();
         for (int i = 0; i < charArray.Length; i++)
         {
             _updateMessage.AddRange(BitConverter.GetBytes(charArray[i]));
@@ -347,8 +346,6 @@ public class MultiplayerController : RealTimeMultiplayerListener
         PlayerPrefs.SetInt("NumeroPartitaOnline", 0);
         // uscito tells the scenes the match has ended.
         uscito = true;
-
-        uscito = true;
     }
 
     public void OnPeersConnected(string[] participantIds)
@@ -391,8 +388,8 @@ public class MultiplayerController : RealTimeMultiplayerListener
         // handled below.
         if (messageType == 'U' && data.Length == _updateMessageLength && data.Length >= 3 + sizeof(int))
         {
-            bool perso = (bool)(System.BitConverter.ToBoolean(data, 2));
-            int puntiMandati = (int)(System.BitConverter.ToInt32(data, 3));
+            bool perso = System.BitConverter.ToBoolean(data, 2);
+            int puntiMandati = System.BitConverter.ToInt32(data, 3);
             ShowMPStatus(perso + " " + puntiMandati);
             if (updateListener != null)
             {
@@ -405,8 +402,8 @@ public class MultiplayerController : RealTimeMultiplayerListener
         // Ready ping: the float must equal the sentinel 123123 sent by MandaPronto.
         if (messageType == 'U' && data.Length == 6)
         {
-            float zzz = (float)(System.BitConverter.ToSingle(data, 2));
-            if (zzz == 123123)
+            float segnalePronto = System.BitConverter.ToSingle(data, 2);
+            if (segnalePronto == 123123)
             {
                 avversarioPronto = true;
             }
@@ -414,7 +411,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
 
         if (messageType == 'I' && data.Length == 3)
         {
-            bool inGioco = (bool)(System.BitConverter.ToBoolean(data, 2)); //avversario e' in gioco
+            bool inGioco = System.BitConverter.ToBoolean(data, 2); //avversario e' in gioco
             if (inGioco)
             {
                 avversarioInGioco = true;
@@ -432,7 +429,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
             // The name is UTF-16, after the 2-byte header and the 4-byte marker.
             string s = System.Text.Encoding.Unicode.GetString(data, 2 + sizeof(float), data.Length - 2 - sizeof(float));
 
-            PlayerPrefs.SetString("NomeAvversario", s.ToString());
+            PlayerPrefs.SetString("NomeAvversario", s);
         }
 
         if (messageType == 'Z')
@@ -441,7 +438,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
             s = s.Remove(0, 2);
             if (s != string.Empty)
             {
-                PlayerPrefs.SetString("URLAvatarAvversario", s.ToString());
+                PlayerPrefs.SetString("URLAvatarAvversario", s);
             }
         }
 
