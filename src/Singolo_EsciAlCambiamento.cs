@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Singolo_EsciAlCambiamento : MonoBehaviour
 {
-    string temp, temp2;
+    string ultimoTesto, testoInCorso;
     public float velocita;
     public Vector3 scalaF;
     public Vector3 posF;
@@ -26,10 +26,10 @@ public class Singolo_EsciAlCambiamento : MonoBehaviour
         // must be set in the inspector.
         scalaI = transform.localScale;
 
-        // Seeds temp with the grid's current multiplier label so the first frame does not animate
-        // the initial text.
+        // Seeds ultimoTesto with the grid's current multiplier label so the first frame does not
+        // animate the initial text.
         if (griglia!=null)
-            temp = "x" + griglia.GetComponent<GrigliaDiGioco>().moltiplicatore.ToString();
+            ultimoTesto = "x" + griglia.GetComponent<GrigliaDiGioco>().moltiplicatore.ToString();
 
         // velocita grows each frame, so the original speed is kept to restore after every cycle.
         copiaV = velocita;
@@ -46,7 +46,7 @@ public class Singolo_EsciAlCambiamento : MonoBehaviour
 
         // Text changed again mid-animation: snap back to the start state so the new value animates
         // from scratch.
-        if (GetComponent<TextMesh>().text != temp2 && transform.localScale!=scalaI)
+        if (GetComponent<TextMesh>().text != testoInCorso && transform.localScale!=scalaI)
         {
             transform.localScale = scalaI;
             transform.position = posI;
@@ -55,7 +55,7 @@ public class Singolo_EsciAlCambiamento : MonoBehaviour
             GetComponent<Renderer>().enabled = true;
         }
 
-        if (GetComponent<TextMesh>().text != temp)
+        if (GetComponent<TextMesh>().text != ultimoTesto)
         {
             if (!(this.GetComponent<Renderer>().enabled))
             {
@@ -63,7 +63,7 @@ public class Singolo_EsciAlCambiamento : MonoBehaviour
                 GetComponent<Renderer>().enabled = true;
             }
 
-            temp2 = GetComponent<TextMesh>().text;
+            testoInCorso = GetComponent<TextMesh>().text;
 
             // Stops the intro lerp so it does not fight this one over scale and position.
             if (GetComponent<LerpIniziale>()!=null)
@@ -73,13 +73,13 @@ public class Singolo_EsciAlCambiamento : MonoBehaviour
             transform.position = Vector3.Lerp(transform.position, posF, Time.deltaTime*velocita);
             GetComponent<TextMesh>().color = Color.Lerp(GetComponent<TextMesh>().color, new Color(GetComponent<TextMesh>().color.r, GetComponent<TextMesh>().color.g, GetComponent<TextMesh>().color.b, 0f),Time.deltaTime*velocita);
 
-            // Below 0.03 alpha the fade counts as finished; temp takes the new text so the
+            // Below 0.03 alpha the fade counts as finished; ultimoTesto takes the new text so the
             // animation stops until the next change.
             if (GetComponent<TextMesh>().color.a < 0.03f)
             {
                 transform.localScale = scalaI;
                 GetComponent<TextMesh>().color = new Color(GetComponent<TextMesh>().color.r, GetComponent<TextMesh>().color.g, GetComponent<TextMesh>().color.b, 0f);
-                temp = GetComponent<TextMesh>().text;
+                ultimoTesto = GetComponent<TextMesh>().text;
                 velocita = copiaV;                
                 transform.position = posI;
             }
