@@ -12,7 +12,7 @@ public class CaricaSfondo : MonoBehaviour {
 		if (gameObject.activeInHierarchy){
 		// If no Resources asset has this name the sprite is null and the SpriteRenderer is left
 		// empty.
-		Sprite sprite = Resources.Load<Sprite>(nomeSfondo) as Sprite;
+		Sprite sprite = Resources.Load<Sprite>(nomeSfondo);
 		
         
 		
